@@ -24,7 +24,7 @@ namespace Tests
         readonly HashSet<int> before = StandIns();
         readonly ConcurrentQueue<string> output = new ConcurrentQueue<string>();
 
-        static HashSet<int> StandIns() => Process.GetProcessesByName("torrotoLauncher").Select(p => p.Id).ToHashSet();
+        static HashSet<int> StandIns() => Process.GetProcessesByName(AppConfig.launcherFileNameWOE).Select(p => p.Id).ToHashSet();
 
         Process Start(string fileName, params string[] args)
         {
