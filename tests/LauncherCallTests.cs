@@ -17,7 +17,7 @@ namespace Tests
         const string Unescaped = "veltadormetaverse://enter?name=a\"b\\c";
         static readonly string Configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
         static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-        static readonly string LauncherCallExe = Path.Combine(Root, "001_LauncherCall/bin", Configuration, "net48/LauncherCall.exe");
+        static readonly string LauncherCallExe = Path.Combine(Root, "LauncherCall/bin", Configuration, "net48/LauncherCall.exe");
         static readonly string StandIn = Path.Combine(Root, "stubs/torrotoLauncher/bin", Configuration, "net10.0/torrotoLauncher");
 
         readonly string registry = Directory.CreateTempSubdirectory().FullName;
