@@ -23,17 +23,17 @@ namespace LauncherCall
                     msg = msg.Substring(0, msg.Length - 1);
                 }
 
-                var pros = Process.GetProcessesByName("torrotoLauncher");
+                var launcherProcesses = Process.GetProcessesByName("torrotoLauncher");
 
-                if (pros.Length == 0)
+                if (launcherProcesses.Length == 0)
                 {
                     RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Classes\\torrotoLauncher", false);
-                    string toStr = registryKey.GetValue("Launcher").ToString();
+                    string launcherPath = registryKey.GetValue("Launcher").ToString();
                     registryKey.Close();
 
                     ProcessStartInfo procInfo = new ProcessStartInfo
                     {
-                        FileName = toStr,
+                        FileName = launcherPath,
                         Arguments = QuoteArgument(msg)
                     };
 
