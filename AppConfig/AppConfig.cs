@@ -98,28 +98,28 @@ public class ResourceUrl
 
     public override bool Equals(object obj)
     {
-        ResourceUrl op = obj as ResourceUrl;
-        if (op != null)
+        ResourceUrl other = obj as ResourceUrl;
+        if (other != null)
         {
             // Every URL field is compared with ordinal string equality; a field added to the class
             // must be added here and in CopyTo, or two differing configs will compare equal.
             return
-            downloadUrlAS == op.downloadUrlAS &&
-            downloadUrlMS == op.downloadUrlMS &&
-            downloadUrlBooth == op.downloadUrlBooth &&
-            downloadUrlEvent == op.downloadUrlEvent &&
-            downloadUrlDocument == op.downloadUrlDocument &&
-            addressWebUrl == op.addressWebUrl &&
-            inviteUrl == op.inviteUrl &&
-            privacyPolicyUrl == op.privacyPolicyUrl &&
-            termsOfServiceUrl == op.termsOfServiceUrl &&
-            mayorreservationUrl == op.mayorreservationUrl &&
-            entryWaitingPanelUrl == op.entryWaitingPanelUrl &&
-            landmarkManagementURL == op.landmarkManagementURL &&
-            dustApiUrl == op.dustApiUrl &&
-            signUpUrl == op.signUpUrl &&
-            findIDPWUrl == op.findIDPWUrl &&
-            snslogin == op.snslogin;
+            downloadUrlAS == other.downloadUrlAS &&
+            downloadUrlMS == other.downloadUrlMS &&
+            downloadUrlBooth == other.downloadUrlBooth &&
+            downloadUrlEvent == other.downloadUrlEvent &&
+            downloadUrlDocument == other.downloadUrlDocument &&
+            addressWebUrl == other.addressWebUrl &&
+            inviteUrl == other.inviteUrl &&
+            privacyPolicyUrl == other.privacyPolicyUrl &&
+            termsOfServiceUrl == other.termsOfServiceUrl &&
+            mayorreservationUrl == other.mayorreservationUrl &&
+            entryWaitingPanelUrl == other.entryWaitingPanelUrl &&
+            landmarkManagementURL == other.landmarkManagementURL &&
+            dustApiUrl == other.dustApiUrl &&
+            signUpUrl == other.signUpUrl &&
+            findIDPWUrl == other.findIDPWUrl &&
+            snslogin == other.snslogin;
         }
         // Anything that is not a ResourceUrl, null included, falls back to reference equality, so
         // the result is false.
@@ -132,28 +132,28 @@ public class ResourceUrl
     /// </summary>
     public ResourceUrl CopyTo()
     {
-        ResourceUrl items = new ResourceUrl();
-        items.downloadUrlAS = downloadUrlAS;
-        items.downloadUrlMS = downloadUrlMS;
-        items.downloadUrlBooth = downloadUrlBooth;
-        items.downloadUrlEvent = downloadUrlEvent;
-        items.downloadUrlDocument = downloadUrlDocument;
-        items.addressWebUrl = addressWebUrl;
-        items.inviteUrl = inviteUrl;
-        items.privacyPolicyUrl = privacyPolicyUrl;
-        items.termsOfServiceUrl = termsOfServiceUrl;
-        items.mayorreservationUrl = mayorreservationUrl;
-        items.entryWaitingPanelUrl = entryWaitingPanelUrl;
-        items.landmarkManagementURL = landmarkManagementURL;
-        items.dustApiUrl = dustApiUrl;
-        items.signUpUrl = signUpUrl;
-        items.findIDPWUrl = findIDPWUrl;
-        items.snslogin = snslogin;
-        return items;
+        ResourceUrl copy = new ResourceUrl();
+        copy.downloadUrlAS = downloadUrlAS;
+        copy.downloadUrlMS = downloadUrlMS;
+        copy.downloadUrlBooth = downloadUrlBooth;
+        copy.downloadUrlEvent = downloadUrlEvent;
+        copy.downloadUrlDocument = downloadUrlDocument;
+        copy.addressWebUrl = addressWebUrl;
+        copy.inviteUrl = inviteUrl;
+        copy.privacyPolicyUrl = privacyPolicyUrl;
+        copy.termsOfServiceUrl = termsOfServiceUrl;
+        copy.mayorreservationUrl = mayorreservationUrl;
+        copy.entryWaitingPanelUrl = entryWaitingPanelUrl;
+        copy.landmarkManagementURL = landmarkManagementURL;
+        copy.dustApiUrl = dustApiUrl;
+        copy.signUpUrl = signUpUrl;
+        copy.findIDPWUrl = findIDPWUrl;
+        copy.snslogin = snslogin;
+        return copy;
     }
 }
 
-    [Serializable]
+[Serializable]
 public class ConfigList
 {
     public string version;
@@ -203,14 +203,14 @@ public class IP_Port
     }
     public override bool Equals(object obj)
     {
-        IP_Port op = obj as IP_Port;
-        if (op != null)
+        IP_Port other = obj as IP_Port;
+        if (other != null)
         {
             return
-            _LS_ip == op._LS_ip &&
-            _LS_port == op._LS_port &&
-            _WS_ip == op._WS_ip &&
-            _WS_port == op._WS_port;
+            _LS_ip == other._LS_ip &&
+            _LS_port == other._LS_port &&
+            _WS_ip == other._WS_ip &&
+            _WS_port == other._WS_port;
         }
         // A non-IP_Port argument ends up in reference equality and returns false.
         return base.Equals(obj);
@@ -241,11 +241,11 @@ public class IP_Port
     /// </summary>
     public IP_Port CopyTo()
     {
-        IP_Port items = new IP_Port();
-        items._LS_ip = _LS_ip;
-        items._LS_port = _LS_port;
-        items._WS_ip = _WS_ip;
-        items._WS_port = _WS_port;
-        return items;
+        IP_Port copy = new IP_Port();
+        copy._LS_ip = _LS_ip;
+        copy._LS_port = _LS_port;
+        copy._WS_ip = _WS_ip;
+        copy._WS_port = _WS_port;
+        return copy;
     }
 }
